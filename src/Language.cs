@@ -1,0 +1,30 @@
+using UnityEngine;
+using System.Collections.Generic;
+[System.Serializable]
+public class Language
+{
+    private static int SID;
+    public int ID;
+    public string Name = string.Empty;
+    public Texture2D Icon;
+    public string Show = string.Empty;
+    public Font OverrideFont;
+    public List<string> Words = new List<string>();
+    public bool FontIsOverrided;
+
+    /// <summary>
+    /// Touching LanguageManager.Instance here creates a manager if none exists in the scene.
+    /// </summary>
+    public Language()
+    {
+        if(!FontIsOverrided)
+            OverrideFont=LanguageManager.Instance.DefaultFont;
+        // Each construction takes the next number from the shared counter. The first language gets
+        // ID 1.
+        this.ID = Language.SID += 1;
+    }
+    public string this[int index]
+    {
+        get { return this.Words[index]; }
+    }
+}
