@@ -41,7 +41,9 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp(value, 0, 1); } }
     }
 
     public class Slider : MonoBehaviour
