@@ -15,7 +15,10 @@ public class BackTo : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (!ExitGame && IsNotAnswerable)
+            {
                 Application.LoadLevel(BackLevel);
+                return;
+            }
 
             // Only one question dialog at a time. Cancel destroys it and allows another.
             if (instantiated != null)

@@ -12,13 +12,8 @@ public class Language
     public List<string> Words = new List<string>();
     public bool FontIsOverrided;
 
-    /// <summary>
-    /// Touching LanguageManager.Instance here creates a manager if none exists in the scene.
-    /// </summary>
     public Language()
     {
-        if(!FontIsOverrided)
-            OverrideFont=LanguageManager.Instance.DefaultFont;
         // Each construction takes the next number from the shared counter. The first language gets
         // ID 1.
         this.ID = Language.SID += 1;

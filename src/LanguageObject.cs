@@ -16,6 +16,7 @@ public class LanguageObject : MonoBehaviour
     {
 
         GetComponent<Text>().text = ManagerBase<LanguageManager>.Instance[Text];
+        GetComponent<Text>().font = ManagerBase<LanguageManager>.Instance.CurrentFont;
         // Later language switches update both the text and the font.
         ManagerBase<LanguageManager>.Instance.OnLanguageChanged+=Instance_OnLanguageChanged;
     }

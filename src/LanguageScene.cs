@@ -31,6 +31,7 @@ public class LanguageScene : MonoBehaviour
                 button.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     ButtonOnClicked(button);
+                    _nextObject.GetComponent<Button>().onClick.RemoveAllListeners();
                     _nextObject.GetComponent<Button>().onClick.AddListener(() =>
                     {
                         _nextObject.GetComponent<LevelLoader>().Load();

@@ -110,12 +110,12 @@ public class OptionsScript : MonoBehaviour
 
 	public void PreviousLanguage()
 	{
-		ManagerBase<LanguageManager>.Instance.Next();
+		ManagerBase<LanguageManager>.Instance.Previous();
 	}
 
 	public void NextLanguage()
 	{
-		ManagerBase<LanguageManager>.Instance.Previous();
+		ManagerBase<LanguageManager>.Instance.Next();
 	}
 
     public void CreateDeletePanel()

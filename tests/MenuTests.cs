@@ -72,6 +72,17 @@ public class MenuTests : SceneTest
             Application.LoadLevel("Menu");
             Host.Frame();
             Assert.Equal("Play", ManagerBase<LanguageManager>.Instance["Play"]);
+
+            // A text that starts after the manager shows the saved language's own font.
+            Font own = new Font();
+            Language en = ManagerBase<LanguageManager>.Instance.CurrentPack.GetCurrentLanguage();
+            en.FontIsOverrided = true;
+            en.OverrideFont = own;
+            Host.Frame();
+            Text later = Add<Text>("Later");
+            later.gameObject.AddComponent<LanguageObject>().Text = "Play";
+            Host.Frame();
+            Assert.Same(own, later.font);
         }
         finally
         {
