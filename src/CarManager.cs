@@ -12,8 +12,7 @@ public class CarManager : ManagerBase<CarManager>
         base.Initialize();
         // Uses the first CarPack found under Resources/CarPack. If none exists, indexing [0]
         // throws.
-        CarPack pack = Resources.LoadAll<CarPack>("CarPack")[0];
-        CurrentPack = pack;
+        CurrentPack = Resources.LoadAll<CarPack>("CarPack")[0];
     }
 
     void Start()

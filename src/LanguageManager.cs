@@ -12,8 +12,7 @@ public class LanguageManager : ManagerBase<LanguageManager>
     public override void Initialize()
     {
         base.Initialize();
-        LanguagePack pack = Resources.LoadAll<LanguagePack>("LanguagePack")[0];
-        CurrentPack = pack;
+        CurrentPack = Resources.LoadAll<LanguagePack>("LanguagePack")[0];
     }
 
     void Start()

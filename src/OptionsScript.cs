@@ -102,9 +102,7 @@ public class OptionsScript : MonoBehaviour
         QualityText.text = ManagerBase<LanguageManager>.Instance[QualitySettings.names[QualitySettings.GetQualityLevel()]];
         if (LanguageIcon != null)
         {
-            var lan = ManagerBase<LanguageManager>.Instance.CurrentPack.GetCurrentLanguage();
-
-            LanguageIcon.sprite = lan.Icon.ToSprite();
+            LanguageIcon.sprite = ManagerBase<LanguageManager>.Instance.CurrentPack.GetCurrentLanguage().Icon.ToSprite();
         }
     }
 
