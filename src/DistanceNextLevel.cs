@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DistanceNextLevel : MonoBehaviour
 {
-    ControllerControl PanelController;
+    ControllerControl ControllerControl;
 	Transform CarTransform;
 	GameObject targ;
     bool loaded;
@@ -16,7 +16,7 @@ public class DistanceNextLevel : MonoBehaviour
 	}
 	void Start()
 	{
-      PanelController=GameObject.Find("ControllerControl").GetComponent<ControllerControl>();
+      ControllerControl=GameObject.Find("ControllerControl").GetComponent<ControllerControl>();
 	}
 	void Update()
 	{
@@ -32,9 +32,9 @@ public class DistanceNextLevel : MonoBehaviour
 		 if(Vector3.Distance(CarTransform.position,transform.position)<ManagerBase<GameManager>.Instance.AreaDistance&&!loaded)
 			if(StarSize!=0)
 			{
-				PanelController.PanelWin.gameObject.SetActive(true);
-				PanelController.Panel.SetActive (false);
-				PanelController.PanelWin.SetStar(StarSize);
+				ControllerControl.PanelWin.gameObject.SetActive(true);
+				ControllerControl.Panel.SetActive (false);
+				ControllerControl.PanelWin.SetStar(StarSize);
 				loaded=true;
 			}
 		}

@@ -6,7 +6,7 @@ public class GiveSomePoint : MonoBehaviour
 	GameObject targ;
     bool loaded;
     bool giveUp;
-    GameObject cointTarg;
+    GameObject coinTarget;
     float CoinSpeed=115;
 	void Awake()
 	{
@@ -15,7 +15,7 @@ public class GiveSomePoint : MonoBehaviour
 	}
     void Start()
     {
-        cointTarg = GameObject.Find("TargCoin");
+        coinTarget = GameObject.Find("TargCoin");
     
     }
 	void Update()
@@ -50,7 +50,7 @@ public class GiveSomePoint : MonoBehaviour
         else
         {
             // Moves 3 × deltaTime of the remaining distance each frame, so it slows as it nears.
-            transform.position = Vector3.Slerp(transform.position, cointTarg.transform.position, 3 * Time.deltaTime);
+            transform.position = Vector3.Slerp(transform.position, coinTarget.transform.position, 3 * Time.deltaTime);
         }
 	}
 }
