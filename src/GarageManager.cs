@@ -136,7 +136,7 @@ public class GarageManager : MonoBehaviour
         CarObject.transform.rotation = ManagerBase<CarManager>.Instance.Get(Index).GaragePrefab.transform.rotation;
         CarObject.transform.localScale = ManagerBase<CarManager>.Instance.Get(Index).GaragePrefab.transform.localScale;
         CarNameText.text = ManagerBase<CarManager>.Instance.Get(Index).Name;
-        // The bars show base plus bought upgrade. Example: Drift 3 plus DriftExtra 1 shows 4.
+        // The bars show base plus bought upgrade. Example: Drift 0.5 plus DriftExtra 0.1 shows 0.6.
         DriftBar.value = ManagerBase<CarManager>.Instance.Get(Index).Drift + ManagerBase<CarManager>.Instance.Get(Index).DriftExtra;
         SpeedBar.value = ManagerBase<CarManager>.Instance.Get(Index).Speed + ManagerBase<CarManager>.Instance.Get(Index).SpeedExtra;
         CarPrice.text = ManagerBase<CarManager>.Instance.Get(Index).Price.ToString();
